@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using CeGui;
 using System.Drawing;
+using Tao.OpenGl;
 
 namespace CeGui.Renderers.OpenGL {
 	/// <summary>
@@ -69,15 +70,14 @@ namespace CeGui.Renderers.OpenGL {
 		}
 
 		public override float Width {
-			get { throw new Exception("The method or operation is not implemented."); }
+			get { return Viewport()[2]; }
 		}
 
 		public override float Height {
-			get { throw new Exception("The method or operation is not implemented."); }
+			get { return Viewport()[3]; }
 		}
 
 		public override SizeF Size {
-			// Reading Size or Rect throws, because Width and Height throw.
 			get { return new SizeF(Width, Height); }
 		}
 
@@ -86,7 +86,11 @@ namespace CeGui.Renderers.OpenGL {
 		}
 
 		public override int MaxTextureSize {
-			get { throw new Exception("The method or operation is not implemented."); }
+			get {
+				int[] size = new int[1];
+				Gl.glGetIntegerv(Gl.GL_MAX_TEXTURE_SIZE, size);
+				return size[0];
+			}
 		}
 
 		public override int HorizontalScreenDPI {
@@ -98,5 +102,14 @@ namespace CeGui.Renderers.OpenGL {
 		}
 
 		#endregion
+
+		/// <summary>
+		/// The GL viewport: x, y, width and height.
+		/// </summary>
+		private static int[] Viewport() {
+			int[] viewport = new int[4];
+			Gl.glGetIntegerv(Gl.GL_VIEWPORT, viewport);
+			return viewport;
+		}
 	}
 }
