@@ -81,7 +81,7 @@ namespace PocketBattle
 
             Random rand = new Random();
             pRenderTarget lightBuffer = new pRenderTarget();
-            pImage st = new pImage(pEngine.Screen.Info.Width, pEngine.Screen.Info.Height, pImageFormat.RGBA_PIXEL);
+            pImage st = new pImage(pEngine.Screen.Info.Width, pEngine.Screen.Info.Height, pImageFormat.Rgba);
 
             // Physics is set up after every tile edit, so the blocking grass tiles are present
             // when it starts.

@@ -59,6 +59,8 @@ namespace PocketEngine.Batches
             // Enable specular maps if allowed.
             if (Item.Images[0].Speculars != null)
                 Info.Material.SpecularMapping = true;
+            else
+                Info.Material.SpecularMapping = false;
 
             // Do Lighting.
             foreach (PocketEngine.Lights.pLight l in Lights)

@@ -1,4 +1,3 @@
-using PocketEngine.Geometries;
 using PocketEngine.Maths;
 
 namespace PocketEngine.Cameras

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using PocketEngine.Engine;
-using PocketEngine.Io;
 using System.Runtime.InteropServices;
 using System.IO;
 

@@ -9,9 +9,17 @@ namespace PocketEngine.NeuralNetworks
         internal TrainingSet Set;
 
         /// <summary>
+        /// An empty set of samples with that many inputs and outputs each.
+        /// </summary>
+        public pTrainingData(int inputs, int outputs)
+        {
+            Set = new TrainingSet(inputs, outputs);
+        }
+
+        /// <summary>
         /// Adds the library sample built by Create, so Create must run first.
         /// </summary>
-        private void AddSample(pTrainingSample sample)
+        public void AddSample(pTrainingSample sample)
         {
             Set.Add(sample.Sample);
         }

@@ -1,6 +1,5 @@
 using PocketEngine.Images;
 using NeuronDotNet.Core;
-using NeuronDotNet.Core.Imaging;
 using System.Drawing;
 using System.Windows.Forms;
 using NeuronDotNet.Core.Backpropagation;

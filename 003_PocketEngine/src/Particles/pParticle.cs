@@ -122,5 +122,23 @@ namespace PocketEngine.Particles
 
         public virtual void Draw() { }
 
+        /// <summary>
+        /// A copy of this template, of the same type, with the given colour. A simulated copy gets
+        /// its own box body the particle's size in pEngine.Physics. A unit square weighs 256, so
+        /// sideways impulses of up to 2048 move a size 1 particle at most 8 units per unit of
+        /// simulated time.
+        /// </summary>
+        public virtual pParticle Clone(pColor col)
+        {
+            pParticle copy = (pParticle)MemberwiseClone();
+            copy.Color = col;
+            if (copy.Simulated)
+            {
+                pBoxBody body = new pBoxBody(Size, Size, Size * Size * 256);
+                copy.Entity = new pEntity(body, new pBoxGeom(body));
+            }
+            return copy;
+        }
+
     }
 }

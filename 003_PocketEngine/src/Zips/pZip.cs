@@ -20,6 +20,9 @@ namespace PocketEngine.Zips
         // Security
         string mPassword;
 
+        // Text is stored one byte a char, as GetString reads it back.
+        static readonly Encoding TextEncoding = Encoding.GetEncoding(28591);
+
         /// <summary>
         /// Setup a zip to read.
         /// </summary>
@@ -96,7 +99,7 @@ namespace PocketEngine.Zips
         public void Add(string id, string content, string comment)
         {
             // The entry is named "Text/" plus id, which is where GetString looks for it.
-            Zip.AddFileFromString(id, "Text/", content);
+            Zip.AddEntry("Text/" + id, content, TextEncoding);
         }
 
         /// <summary>
@@ -120,24 +123,40 @@ namespace PocketEngine.Zips
             return new String(array);
         }
 
+        /// <summary>
+        /// Rebuilds the image that Add(id, pImage) stored, with its normal and specular images.
+        /// </summary>
         public pImage GetImage(string id)
         {
-            // Get the string.
-            string str = this.GetString(id);
+            // Get the info that Add wrote.
+            string str = new StreamReader(_Get(id, "Images/"), TextEncoding).ReadToEnd();
 
-            // Create variable.
-            pImage img = null;
-
-            // Decypher the method.
+            // Decypher the method: Path, Width, Height and BytesPerPixel with their values, then
+            // true and the same for the normals, or false, then the same for the speculars.
             string[] pieces = pTokenizer.Tokenize(str);
+            int at = 0;
+            pImage img = _GetImage(pieces, ref at, "Images/Diffuse/");
+            if (pieces[at++] == "true")
+                img.Normals = _GetImage(pieces, ref at, "Images/Normal/");
+            if (pieces[at++] == "true")
+                img.Speculars = _GetImage(pieces, ref at, "Images/Specular/");
+            return img;
+        }
 
-            // Check to see if they are equal.
-            System.Console.WriteLine("Original:" + str);
-            foreach (string s in pieces)
-            {
-                System.Console.WriteLine("Token:" + s);
-            }
-            System.Environment.Exit(-1);
+        /// <summary>
+        /// Builds one image from its four info pairs at pieces[at] and its bytes under path.
+        /// </summary>
+        private pImage _GetImage(string[] pieces, ref int at, string path)
+        {
+            string name = pieces[at + 1];
+            int width = int.Parse(pieces[at + 3]);
+            int height = int.Parse(pieces[at + 5]);
+            // As in pEngine._Grab, any bpp other than 4 is Rgb.
+            pImageFormat fmt = pieces[at + 7] == "4" ? pImageFormat.Rgba : pImageFormat.Rgb;
+            at += 8;
+
+            pImage img = new pImage(((MemoryStream)_Get(name, path)).ToArray(), width, height, fmt);
+            img.Path = name;
             return img;
         }
 
@@ -215,18 +234,18 @@ namespace PocketEngine.Zips
 
 
                 //  Add text to Zip.
-                z.AddFileFromString(id, "Images/", content);
+                z.AddEntry("Images/" + id, content, TextEncoding);
 
                 // Add diffuse image.
-                z.AddFileFromStream(img.Path, "Images/Diffuse/", img.ToStream());
+                z.AddEntry("Images/Diffuse/" + img.Path, img.ToStream());
 
                 // Add the normal image.
                 if (img.Normals != null)
-                    z.AddFileFromStream(img.Normals.Path, "Images/Normal/", img.Normals.ToStream());
+                    z.AddEntry("Images/Normal/" + img.Normals.Path, img.Normals.ToStream());
 
                 // Add the specular image.
                 if (img.Speculars != null)
-                    z.AddFileFromStream(img.Speculars.Path, "Images/Specular/", img.Speculars.ToStream());
+                    z.AddEntry("Images/Specular/" + img.Speculars.Path, img.Speculars.ToStream());
             }
         }
     }

@@ -1,0 +1,7 @@
+// Soft particle: passes the image coordinate and the vertex colour on.
+void main()
+{
+    gl_TexCoord[0] = gl_MultiTexCoord0;
+    gl_FrontColor = gl_Color;
+    gl_Position = ftransform();
+}
