@@ -2,14 +2,19 @@ using System;
 using System.Collections.Concurrent;
 using System.Runtime.ExceptionServices;
 using System.Threading;
-using Tao.Glfw;
+using PocketEngine.Engine;
 using Tao.OpenGl;
+using Xunit;
+
+// The engine keeps its state in statics (physics, particles, speech), so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
 	/// <summary>
 	/// A GL context is current on one thread only, so every GL test runs its body on this one
-	/// thread, which opens a 512x512 window (under Xvfb in CI) once.
+	/// thread, which opens the engine's 512x512 window as PocketBattle does (under Xvfb in CI),
+	/// once, with the content beside the tests.
 	/// </summary>
 	public static class GlThread
 	{
@@ -19,8 +24,9 @@ namespace Tests
 		{
 			Thread thread = new Thread(() =>
 			{
-				Glfw.glfwInit();
-				Glfw.glfwOpenWindow(512, 512, 8, 8, 8, 8, 16, 0, 0x00010001);
+				Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+				pEngine.Misc.Init();
+				pEngine.Screen.OpenSimpleWindow();
 				foreach (Action action in Work.GetConsumingEnumerable())
 					action();
 			});
