@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using PocketEngine.Engine;
 using PocketEngine.Gui;
-using PocketEngine.Maths;
 using Xunit;
 
 namespace Tests
@@ -19,19 +18,21 @@ namespace Tests
 		[DllImport("libXtst.so.6")]
 		static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool isPress, ulong delay);
 
+		[DllImport("libXtst.so.6")]
+		static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, ulong delay);
+
+		static readonly IntPtr Display = XOpenDisplay(null);
+
 		/// <summary>
-		/// Moves the mouse, or holds or lets go its left button, as a user would, then lets the
-		/// window take the events.
+		/// Moves the mouse, and holds or lets go its left button, as a user would, then lets the
+		/// window take the events. The window stands at the screen's top left.
 		/// </summary>
 		static void Mouse(int x, int y, bool? hold = null)
 		{
-			pEngine.Input.SetMousePos(new pVec2(x, y));
+			XTestFakeMotionEvent(Display, -1, x, y, 0);
 			if (hold.HasValue)
-			{
-				IntPtr display = XOpenDisplay(null);
-				XTestFakeButtonEvent(display, 1, hold.Value, 0);
-				XFlush(display);
-			}
+				XTestFakeButtonEvent(Display, 1, hold.Value, 0);
+			XFlush(Display);
 			Thread.Sleep(100);
 			pEngine.Screen.SwapScreen();
 			pGuiManager.Update();
