@@ -28,14 +28,14 @@ namespace FarseerGames.FarseerPhysics.Dynamics
     public class Body
     {
         public Vector2 Position;
-        public Vector2 LinearVelocity;
+        internal Vector2 LinearVelocity;
 
         /// <summary>
         /// Where the body was before the last step.
         /// </summary>
         internal Vector2 OldPosition;
         public float Rotation;
-        public float Mass = 1;
+        internal float Mass = 1;
         public bool IsStatic;
 
         /// <summary>
@@ -56,9 +56,9 @@ namespace FarseerGames.FarseerPhysics.Collisions
     /// </summary>
     public class Geom
     {
-        public Body Body;
-        public float Width;
-        public float Height;
+        internal Body Body;
+        internal float Width;
+        internal float Height;
     }
 }
 
@@ -103,7 +103,7 @@ namespace FarseerGames.FarseerPhysics
 {
     public class PhysicsSimulator
     {
-        public Vector2 Gravity;
+        private readonly Vector2 Gravity;
         private readonly List<Body> mBodies = new List<Body>();
         private readonly List<Geom> mGeoms = new List<Geom>();
 

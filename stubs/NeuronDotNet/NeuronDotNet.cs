@@ -20,9 +20,9 @@ namespace NeuronDotNet.Core
 
     public class TrainingSet
     {
-        public int InputVectorLength;
-        public int OutputVectorLength;
-        public List<TrainingSample> TrainingSamples = new List<TrainingSample>();
+        internal int InputVectorLength;
+        internal int OutputVectorLength;
+        internal List<TrainingSample> TrainingSamples = new List<TrainingSample>();
 
         public TrainingSet(int inputVectorLength, int outputVectorLength)
         {

@@ -11,10 +11,8 @@ namespace Tao.OpenGl
     {
         private const string Lib = "libGL.so.1";
 
-        public const int GL_ZERO = 0;
         public const int GL_ONE = 1;
         public const int GL_QUADS = 0x0007;
-        public const int GL_POLYGON = 0x0009;
         public const int GL_UNSIGNED_BYTE = 0x1401;
         public const int GL_MODELVIEW = 0x1700;
         public const int GL_PROJECTION = 0x1701;
