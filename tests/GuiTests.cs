@@ -61,9 +61,10 @@ namespace Tests
 				Mouse(35, 35);
 				Assert.False(loadMap.Hovered || win1.Hovered);
 				byte[] background = Drawn(35, 35);
-				Assert.NotEqual(background, Drawn(45, 100));
+				byte[] body = GlThread.Pixel(45, 100);
+				Assert.NotEqual(background, body);
 				// The title bar is darker than the body.
-				Assert.True(Drawn(45, 30)[2] < Drawn(45, 100)[2]);
+				Assert.True(GlThread.Pixel(45, 30)[2] < body[2]);
 
 				Mouse(65, 60);
 				Assert.True(win1.Hovered);

@@ -45,6 +45,9 @@ namespace Tests
 			return map;
 		}
 
+		/// <summary>
+		/// Draws one frame as PocketBattle's loop does, then reads the pixel at (x, y).
+		/// </summary>
 		static byte[] Frame(pRenderer renderer, pMap map, pCam cam, int x, int y)
 		{
 			pEngine.Screen.Transform2D();
@@ -80,10 +83,10 @@ namespace Tests
 
 				// (450, 350) lies behind the wall from both lights; (150, 250) is open floor.
 				byte[] shaded = Frame(renderer, map, c1, 450, 350);
-				byte[] lit = Frame(renderer, map, c1, 150, 250);
+				byte[] lit = GlThread.Pixel(150, 250);
 				Assert.True(Brightness(lit) > 3 * Brightness(shaded), "lit " + Brightness(lit) + ", shaded " + Brightness(shaded));
 				// The wall itself takes no shadow and is lit.
-				byte[] wall = Frame(renderer, map, c1, 300, 300);
+				byte[] wall = GlThread.Pixel(300, 300);
 				Assert.True(IsGrass(wall) && Brightness(wall) > Brightness(shaded));
 
 				// The mouse light moves right of the wall: its shadow moves with it.
