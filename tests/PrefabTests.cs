@@ -58,7 +58,7 @@ namespace Tests
 				pImage template = new pImage(Path.Combine(Dir, "Block.png"));
 
 				pZip z = new pZip(zip);
-				Assert.Equal("Width(1)Height(2)", z.GetString("Prefab.info"));
+				Assert.Equal("Width(1)Height(1)", z.GetString("Prefab.info"));
 				for (int tx = 0; tx < 2; tx++)
 					for (int ty = 0; ty < 2; ty++)
 					{
@@ -83,6 +83,53 @@ namespace Tests
 			z.Add("Note", "Width(1)\r\nCaf\u00e9 \u00c4", string.Empty);
 			z.Save();
 			Assert.Equal("Width(1)\r\nCaf\u00e9 \u00c4", new pZip(zip).GetString("Note"));
+		}
+
+		[Fact]
+		public void AnOpenedZipStaysUsableAfterAnImageIsAddedOrProgressSaved()
+		{
+			Directory.CreateDirectory(Dir);
+			string zip = Path.Combine(Dir, "Opened.zip");
+			pZip z = new pZip(zip, "comment");
+			z.Add("Note", "first", string.Empty);
+			z.Save();
+
+			GlThread.Run(() =>
+			{
+				pZip opened = new pZip(zip);
+				Assert.Equal("first", opened.GetString("Note"));
+				opened.SaveProgress();
+				Assert.Equal("first", opened.GetString("Note"));
+				pImage img = new pImage(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12 }, 2, 2, pImageFormat.Rgb);
+				img.Path = "Dot";
+				opened.Add("Dot", img, string.Empty);
+				opened.Save();
+
+				pZip saved = new pZip(zip);
+				Assert.Equal("first", saved.GetString("Note"));
+				Assert.Equal(img.ToStream().ToArray(), saved.GetImage("Dot").ToStream().ToArray());
+			});
+		}
+
+		[Fact]
+		public void AGreyImageStreamsOneByteAPixel()
+		{
+			Directory.CreateDirectory(Dir);
+			string pgm = Path.Combine(Dir, "Grey.pgm");
+			byte[] header = System.Text.Encoding.ASCII.GetBytes("P5\n3 2\n255\n");
+			byte[] pixels = { 10, 20, 30, 40, 50, 60 };
+			using (FileStream file = File.Create(pgm))
+			{
+				file.Write(header, 0, header.Length);
+				file.Write(pixels, 0, pixels.Length);
+			}
+
+			GlThread.Run(() =>
+			{
+				pImage grey = new pImage(pgm);
+				Assert.Equal(1, grey.BytesPerPixel);
+				Assert.Equal(pixels, grey.ToStream().ToArray());
+			});
 		}
 
 		[Fact]

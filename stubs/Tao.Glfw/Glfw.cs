@@ -14,6 +14,7 @@ namespace Tao.Glfw
         private const int GLFW2_STICKY_KEYS = 0x00030002;
         private const int GLFW_STICKY_KEYS = 0x00033002;
         private const int GLFW_RED_BITS = 0x00021001;
+        private const int GLFW2_FULLSCREEN = 0x00010002;
 
         private static IntPtr mWindow = IntPtr.Zero;
 
@@ -25,6 +26,9 @@ namespace Tao.Glfw
 
         [DllImport(Lib)]
         private static extern IntPtr glfwCreateWindow(int width, int height, string title, IntPtr monitor, IntPtr share);
+
+        [DllImport(Lib)]
+        private static extern IntPtr glfwGetPrimaryMonitor();
 
         [DllImport(Lib)]
         private static extern void glfwMakeContextCurrent(IntPtr window);
@@ -55,8 +59,8 @@ namespace Tao.Glfw
 
         /// <summary>
         /// Opens the one window with the given colour, depth and stencil bits and makes its
-        /// context current. Returns 1 on success and 0 on failure, as GLFW 2 did. The mode is
-        /// taken as windowed.
+        /// context current. Returns 1 on success and 0 on failure, as GLFW 2 did. A full screen
+        /// mode opens it on the primary monitor.
         /// </summary>
         public static int glfwOpenWindow(int width, int height, int redbits, int greenbits, int bluebits, int alphabits, int depthbits, int stencilbits, int mode)
         {
@@ -64,7 +68,8 @@ namespace Tao.Glfw
             for (int i = 0; i < bits.Length; i++)
                 glfwWindowHint(GLFW_RED_BITS + i, bits[i]);
 
-            mWindow = glfwCreateWindow(width, height, "Pocket Engine", IntPtr.Zero, IntPtr.Zero);
+            IntPtr monitor = mode == GLFW2_FULLSCREEN ? glfwGetPrimaryMonitor() : IntPtr.Zero;
+            mWindow = glfwCreateWindow(width, height, "Pocket Engine", monitor, IntPtr.Zero);
             if (mWindow == IntPtr.Zero)
                 return 0;
             glfwMakeContextCurrent(mWindow);

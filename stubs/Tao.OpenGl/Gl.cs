@@ -37,7 +37,6 @@ namespace Tao.OpenGl
         public const int GL_LINEAR_MIPMAP_LINEAR = 0x2703;
         public const int GL_DEPTH_BUFFER_BIT = 0x00000100;
         public const int GL_COLOR_BUFFER_BIT = 0x00004000;
-        public const int GL_SCISSOR_BIT = 0x00080000;
         public const int GL_TEXTURE0 = 0x84C0;
         public const int GL_TEXTURE1 = 0x84C1;
         public const int GL_FRAGMENT_SHADER = 0x8B30;

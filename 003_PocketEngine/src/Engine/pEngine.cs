@@ -285,10 +285,10 @@ namespace PocketEngine.Engine
             {
                 for (int i = 0; i < trC; i++)
                 {
-                    // Deletes every recorded handle. trC is left unchanged, so the handles stay in
-                    // the array.
+                    // Deletes every recorded handle, then empties the list so none is deleted twice.
                     Gl.glDeleteTextures(1, ref texRef[i]);
                 }
+                trC = 0;
             }
         }
 
@@ -590,8 +590,6 @@ namespace PocketEngine.Engine
 
                 img.Bind(0);
                 col.Bind();
-                
-                Gl.glEnd();
 
                 Gl.glBegin(Gl.GL_QUADS);
                 Gl.glTexCoord2f(u1, v1);
@@ -737,12 +735,11 @@ namespace PocketEngine.Engine
                         currX = 0;
                         tX = 0;
 
-                        // Increment Y stuff to match
-                        currY++;
-                        // currY is advanced before the end check. For a 100x100 image with 32x32
-                        // tiles, xInd ends at 3 and yInd at 4.
+                        // Increment Y stuff to match. Like xInd, yInd is the last index, so for a
+                        // 100x100 image with 32x32 tiles, xInd and yInd both end at 3.
                         if (currY > yInd)
                             yInd = currY;
+                        currY++;
                         tY += tileHeight;
                         if (tY >= img.Height)
                         {
@@ -797,7 +794,7 @@ namespace PocketEngine.Engine
                 // coordinates read its size. It stays set even when opening fails.
                 Info = parameters;
 
-                if (Glfw.glfwOpenWindow(parameters.Width, parameters.Height, 8, 8, 8, 8, 16, 0, 0x00010001) == 0)
+                if (Glfw.glfwOpenWindow(parameters.Width, parameters.Height, 8, 8, 8, 8, 16, 0, parameters.Windowed ? 0x00010001 : 0x00010002) == 0)
                     return false;
 
                 // The window must exist first, because the later GL setup and the effects need a
@@ -909,7 +906,7 @@ namespace PocketEngine.Engine
                 Gl.glMatrixMode(Gl.GL_MODELVIEW);							// Select The Modelview Matrix
                 Gl.glLoadIdentity();			
 
-                Gl.glDisable(Gl.GL_SCISSOR_BIT);
+                Gl.glDisable(Gl.GL_SCISSOR_TEST);
                 Gl.glDisable(Gl.GL_TEXTURE_2D);
                 Gl.glDisable(Gl.GL_DEPTH_TEST);
                 Gl.glDisable(Gl.GL_ALPHA_TEST);

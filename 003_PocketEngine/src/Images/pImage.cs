@@ -26,11 +26,14 @@ namespace PocketEngine.Images
         private GCHandle Handle;
 
         /// <summary>
-        /// The texture id is handed to pEngine.Garbage instead of being deleted here.
+        /// The texture id is handed to pEngine.Garbage instead of being deleted here. A buffer
+        /// pinned by the byte buffer constructor is released.
         /// </summary>
         ~pImage()
         {
             pEngine.Garbage.AddTexture(mGL);
+            if (Handle.IsAllocated)
+                Handle.Free();
         }
         public pImage Normals
         {
@@ -95,9 +98,10 @@ namespace PocketEngine.Images
                 string Name = info.Name;
                 // Only the last extension is stripped, so "wall.tga" gives companions
                 // "wall_NRM.tga" and "wall_SPEC.tga" in the same directory. A name with no dot
-                // makes pos -1, and Substring throws.
+                // is kept whole.
                 int pos = Name.LastIndexOf(".");
-                Name = Name.Substring(0, pos);
+                if (pos >= 0)
+                    Name = Name.Substring(0, pos);
                 string Dir = info.DirectoryName;
                 string Ext = info.Extension;
                 string NPath = Dir + "/" + Name + "_NRM" + Ext;
@@ -196,9 +200,8 @@ namespace PocketEngine.Images
 
         /// <summary>
         /// Copies Data into a row-major buffer. For a 4x2 RGBA image the buffer holds 32 bytes, and
-        /// pixel (i=1, j=1) starts at 1*4*4 + 1*4 = 20. Three bytes per pixel are always copied,
-        /// plus a fourth when BytesPerPixel is 4. Data must point at pixels, which the
-        /// render-target constructor does not provide.
+        /// pixel (i=1, j=1) starts at 1*4*4 + 1*4 = 20. BytesPerPixel bytes are copied for each
+        /// pixel. Data must point at pixels, which the render-target constructor does not provide.
         /// </summary>
         public unsafe MemoryStream ToStream()
         {
@@ -213,11 +216,8 @@ namespace PocketEngine.Images
                 for (int j = 0; j < Height; j++)
                 {
                     offset = (j * Width * BytesPerPixel) + (i * BytesPerPixel);
-                    buffer[offset] = pByte[offset];
-                    buffer[offset + 1] = pByte[offset + 1];
-                    buffer[offset + 2] = pByte[offset + 2];
-                    if (BytesPerPixel == 4)
-                        buffer[offset + 3] = pByte[offset + 3];
+                    for (int b = 0; b < BytesPerPixel; b++)
+                        buffer[offset + b] = pByte[offset + b];
                 }
                 
             }

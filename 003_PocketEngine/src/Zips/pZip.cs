@@ -53,11 +53,6 @@ namespace PocketEngine.Zips
 
             // Setup Event Handling
             Zip.SaveProgress += new EventHandler<Ionic.Zip.SaveProgressEventArgs>(zip_SaveProgress);
-
-            // Dispose it
-            using (Zip)
-            {
-            }
         }
 
         /// <summary>
@@ -74,11 +69,12 @@ namespace PocketEngine.Zips
             }
         }
 
+        /// <summary>
+        /// Saves the zip and keeps it open, so it can still be read and added to.
+        /// </summary>
         public void SaveProgress()
         {
-            using (Zip)
-            {
-            }
+            Zip.Save();
         }
 
         /// <summary>
@@ -191,8 +187,8 @@ namespace PocketEngine.Zips
         /// <param name="comment">The image's comment.</param>
         public void Add(string id, pImage img, string comment)
         {
-            // Zip is disposed when this block ends.
-            using (Ionic.Zip.ZipFile z = this.Zip)
+            // Zip stays open, so more entries can follow before Save.
+            Ionic.Zip.ZipFile z = this.Zip;
             {
                 // What will be put inside of the text.
                 string content = string.Empty;
