@@ -210,30 +210,30 @@ namespace FastMath
 		/// </summary>
 		public void Normalize ()
 		{
-			float num = 1.0f / Length;
-			W *= num;
-			I *= num;
-			J *= num;
-			K *= num;
+			float factor = 1.0f / Length;
+			W *= factor;
+			I *= factor;
+			J *= factor;
+			K *= factor;
 		}
 
 		public static Quaternion Normalize (Quaternion value)
 		{
-			float num = 1.0f / value.Length;
-			value.W = value.W * num;
-			value.I = value.I * num;
-			value.J = value.J * num;
-			value.K = value.K * num;
+			float factor = 1.0f / value.Length;
+			value.W = value.W * factor;
+			value.I = value.I * factor;
+			value.J = value.J * factor;
+			value.K = value.K * factor;
 			return value;
 		}
 
 		public static void Normalize (ref Quaternion value, out Quaternion result)
 		{
-			float num = 1.0f / value.Length;
-			result.W = value.W * num;
-			result.I = value.I * num;
-			result.J = value.J * num;
-			result.K = value.K * num;
+			float factor = 1.0f / value.Length;
+			result.W = value.W * factor;
+			result.I = value.I * factor;
+			result.J = value.J * factor;
+			result.K = value.K * factor;
 		}
 
 		#endregion
@@ -550,33 +550,33 @@ namespace FastMath
 		public static Quaternion Slerp (Quaternion value1, Quaternion value2, float amount)
 		{
 			bool neg = false;
-			float num2 = value1.W * value2.W + value1.I * value2.I + value1.J * value2.J + value1.K * value2.K;
+			float dot = value1.W * value2.W + value1.I * value2.I + value1.J * value2.J + value1.K * value2.K;
 			// A negative dot means the inputs lie on opposite halves. q and -q are the same
 			// rotation, so flipping the dot here and the second weight below takes the short way
 			// round. It also keeps the Acos argument non-negative.
-			if (num2 < 0.0f) {
+			if (dot < 0.0f) {
 				neg = true;
-				num2 = -num2;
+				dot = -dot;
 			}
-			float num3 = 1.0f - amount;
-			float num4 = amount;
-			// When the inputs are nearly parallel, Sin(num5) approaches zero, so the weights stay
+			float weight1 = 1.0f - amount;
+			float weight2 = amount;
+			// When the inputs are nearly parallel, Sin(angle) approaches zero, so the weights stay
 			// the plain linear 1 - amount and amount. That linear result is not renormalised.
-			if (num2 < 0.99999f) {
-				float num5 = (float)Math.Acos (num2);
-				float num6 = 1.0f / (float)Math.Sin (num5);
-				num3 = (float)Math.Sin (num5 * num3) * num6;
-				num4 = (float)Math.Sin (num5 * num4) * num6;
+			if (dot < 0.99999f) {
+				float angle = (float)Math.Acos (dot);
+				float inverseSin = 1.0f / (float)Math.Sin (angle);
+				weight1 = (float)Math.Sin (angle * weight1) * inverseSin;
+				weight2 = (float)Math.Sin (angle * weight2) * inverseSin;
 			}
 			// The sign goes on only after the weights are worked out, so the sine terms above
 			// always use the non-negative angle.
 			if (neg) {
-				num4 = -num4;
+				weight2 = -weight2;
 			}
-			value1.W = num3 * value1.W + num4 * value2.W;
-			value1.I = num3 * value1.I + num4 * value2.I;
-			value1.J = num3 * value1.J + num4 * value2.J;
-			value1.K = num3 * value1.K + num4 * value2.K;
+			value1.W = weight1 * value1.W + weight2 * value2.W;
+			value1.I = weight1 * value1.I + weight2 * value2.I;
+			value1.J = weight1 * value1.J + weight2 * value2.J;
+			value1.K = weight1 * value1.K + weight2 * value2.K;
 			return value1;
 		}
 
@@ -588,26 +588,26 @@ namespace FastMath
 		public static void Slerp (ref Quaternion value1, ref Quaternion value2, float amount, out Quaternion result)
 		{
 			bool neg = false;
-			float num2 = value1.W * value2.W + value1.I * value2.I + value1.J * value2.J + value1.K * value2.K;
-			if (num2 < 0.0f) {
+			float dot = value1.W * value2.W + value1.I * value2.I + value1.J * value2.J + value1.K * value2.K;
+			if (dot < 0.0f) {
 				neg = true;
-				num2 = -num2;
+				dot = -dot;
 			}
-			float num3 = 1.0f - amount;
-			float num4 = amount;
-			if (num2 < 0.99999f) {
-				float num5 = (float)Math.Acos (num2);
-				float num6 = 1.0f / (float)Math.Sin (num5);
-				num3 = (float)Math.Sin (num5 * num3) * num6;
-				num4 = (float)Math.Sin (num5 * num4) * num6;
+			float weight1 = 1.0f - amount;
+			float weight2 = amount;
+			if (dot < 0.99999f) {
+				float angle = (float)Math.Acos (dot);
+				float inverseSin = 1.0f / (float)Math.Sin (angle);
+				weight1 = (float)Math.Sin (angle * weight1) * inverseSin;
+				weight2 = (float)Math.Sin (angle * weight2) * inverseSin;
 			}
 			if (neg) {
-				num4 = -num4;
+				weight2 = -weight2;
 			}
-			result.W = num3 * value1.W + num4 * value2.W;
-			result.I = num3 * value1.I + num4 * value2.I;
-			result.J = num3 * value1.J + num4 * value2.J;
-			result.K = num3 * value1.K + num4 * value2.K;
+			result.W = weight1 * value1.W + weight2 * value2.W;
+			result.I = weight1 * value1.I + weight2 * value2.I;
+			result.J = weight1 * value1.J + weight2 * value2.J;
+			result.K = weight1 * value1.K + weight2 * value2.K;
 		}
 
 		#endregion
@@ -622,47 +622,47 @@ namespace FastMath
 		public void RotateX (float angleInRadians)
 		{
 			angleInRadians *= 0.5f;
-			float num5 = (float)Math.Sin (angleInRadians);
-			float num4 = (float)Math.Cos (angleInRadians);
-			float num3 = num4 * W - num5 * I;
-			float num2 = num4 * I + num5 * W;
-			float num = num4 * J - num5 * K;
-			float num6 = num4 * K + num5 * J;
-			W = num3;
-			I = num2;
-			J = num;
-			K = num6;
+			float sin = (float)Math.Sin (angleInRadians);
+			float cos = (float)Math.Cos (angleInRadians);
+			float w = cos * W - sin * I;
+			float i = cos * I + sin * W;
+			float j = cos * J - sin * K;
+			float k = cos * K + sin * J;
+			W = w;
+			I = i;
+			J = j;
+			K = k;
 		}
 
 		public static Quaternion RotateX (Quaternion value, float angleInRadians)
 		{
 			angleInRadians *= 0.5f;
-			float num5 = (float)Math.Sin (angleInRadians);
-			float num4 = (float)Math.Cos (angleInRadians);
-			float num3 = num4 * value.W - num5 * value.I;
-			float num2 = num4 * value.I + num5 * value.W;
-			float num = num4 * value.J - num5 * value.K;
-			float num6 = num4 * value.K + num5 * value.J;
-			value.W = num3;
-			value.I = num2;
-			value.J = num;
-			value.K = num6;
+			float sin = (float)Math.Sin (angleInRadians);
+			float cos = (float)Math.Cos (angleInRadians);
+			float w = cos * value.W - sin * value.I;
+			float i = cos * value.I + sin * value.W;
+			float j = cos * value.J - sin * value.K;
+			float k = cos * value.K + sin * value.J;
+			value.W = w;
+			value.I = i;
+			value.J = j;
+			value.K = k;
 			return value;
 		}
 
 		public static void RotateX (ref Quaternion value, float angleInRadians, out Quaternion result)
 		{
 			angleInRadians *= 0.5f;
-			float num5 = (float)Math.Sin (angleInRadians);
-			float num4 = (float)Math.Cos (angleInRadians);
-			float num3 = num4 * value.W - num5 * value.I;
-			float num2 = num4 * value.I + num5 * value.W;
-			float num = num4 * value.J - num5 * value.K;
-			float num6 = num4 * value.K + num5 * value.J;
-			result.W = num3;
-			result.I = num2;
-			result.J = num;
-			result.K = num6;
+			float sin = (float)Math.Sin (angleInRadians);
+			float cos = (float)Math.Cos (angleInRadians);
+			float w = cos * value.W - sin * value.I;
+			float i = cos * value.I + sin * value.W;
+			float j = cos * value.J - sin * value.K;
+			float k = cos * value.K + sin * value.J;
+			result.W = w;
+			result.I = i;
+			result.J = j;
+			result.K = k;
 		}
 
 		#endregion
@@ -676,47 +676,47 @@ namespace FastMath
 		public void RotateY (float angleInRadians)
 		{
 			angleInRadians *= 0.5f;
-			float num5 = (float)Math.Sin (angleInRadians);
-			float num4 = (float)Math.Cos (angleInRadians);
-			float num3 = num4 * W - num5 * J;
-			float num2 = num4 * I + num5 * K;
-			float num = num4 * J + num5 * W;
-			float num6 = num4 * K - num5 * I;
-			W = num3;
-			I = num2;
-			J = num;
-			K = num6;
+			float sin = (float)Math.Sin (angleInRadians);
+			float cos = (float)Math.Cos (angleInRadians);
+			float w = cos * W - sin * J;
+			float i = cos * I + sin * K;
+			float j = cos * J + sin * W;
+			float k = cos * K - sin * I;
+			W = w;
+			I = i;
+			J = j;
+			K = k;
 		}
 
 		public static Quaternion RotateY (Quaternion value, float angleInRadians)
 		{
 			angleInRadians *= 0.5f;
-			float num5 = (float)Math.Sin (angleInRadians);
-			float num4 = (float)Math.Cos (angleInRadians);
-			float num3 = num4 * value.W - num5 * value.J;
-			float num2 = num4 * value.I + num5 * value.K;
-			float num = num4 * value.J + num5 * value.W;
-			float num6 = num4 * value.K - num5 * value.I;
-			value.W = num3;
-			value.I = num2;
-			value.J = num;
-			value.K = num6;
+			float sin = (float)Math.Sin (angleInRadians);
+			float cos = (float)Math.Cos (angleInRadians);
+			float w = cos * value.W - sin * value.J;
+			float i = cos * value.I + sin * value.K;
+			float j = cos * value.J + sin * value.W;
+			float k = cos * value.K - sin * value.I;
+			value.W = w;
+			value.I = i;
+			value.J = j;
+			value.K = k;
 			return value;
 		}
 
 		public static void RotateY (ref Quaternion value, float angleInRadians, out Quaternion result)
 		{
 			angleInRadians *= 0.5f;
-			float num5 = (float)Math.Sin (angleInRadians);
-			float num4 = (float)Math.Cos (angleInRadians);
-			float num3 = num4 * value.W - num5 * value.J;
-			float num2 = num4 * value.I + num5 * value.K;
-			float num = num4 * value.J + num5 * value.W;
-			float num6 = num4 * value.K - num5 * value.I;
-			result.W = num3;
-			result.I = num2;
-			result.J = num;
-			result.K = num6;
+			float sin = (float)Math.Sin (angleInRadians);
+			float cos = (float)Math.Cos (angleInRadians);
+			float w = cos * value.W - sin * value.J;
+			float i = cos * value.I + sin * value.K;
+			float j = cos * value.J + sin * value.W;
+			float k = cos * value.K - sin * value.I;
+			result.W = w;
+			result.I = i;
+			result.J = j;
+			result.K = k;
 		}
 
 		#endregion
@@ -730,47 +730,47 @@ namespace FastMath
 		public void RotateZ (float angleInRadians)
 		{
 			angleInRadians *= 0.5f;
-			float num5 = (float)Math.Sin (angleInRadians);
-			float num4 = (float)Math.Cos (angleInRadians);
-			float num3 = num4 * W - num5 * K;
-			float num2 = num4 * I - num5 * J;
-			float num = num4 * J + num5 * I;
-			float num6 = num4 * K + num5 * W;
-			W = num3;
-			I = num2;
-			J = num;
-			K = num6;
+			float sin = (float)Math.Sin (angleInRadians);
+			float cos = (float)Math.Cos (angleInRadians);
+			float w = cos * W - sin * K;
+			float i = cos * I - sin * J;
+			float j = cos * J + sin * I;
+			float k = cos * K + sin * W;
+			W = w;
+			I = i;
+			J = j;
+			K = k;
 		}
 
 		public static Quaternion RotateZ (Quaternion value, float angleInRadians)
 		{
 			angleInRadians *= 0.5f;
-			float num5 = (float)Math.Sin (angleInRadians);
-			float num4 = (float)Math.Cos (angleInRadians);
-			float num3 = num4 * value.W - num5 * value.K;
-			float num2 = num4 * value.I - num5 * value.J;
-			float num = num4 * value.J + num5 * value.I;
-			float num6 = num4 * value.K + num5 * value.W;
-			value.W = num3;
-			value.I = num2;
-			value.J = num;
-			value.K = num6;
+			float sin = (float)Math.Sin (angleInRadians);
+			float cos = (float)Math.Cos (angleInRadians);
+			float w = cos * value.W - sin * value.K;
+			float i = cos * value.I - sin * value.J;
+			float j = cos * value.J + sin * value.I;
+			float k = cos * value.K + sin * value.W;
+			value.W = w;
+			value.I = i;
+			value.J = j;
+			value.K = k;
 			return value;
 		}
 
 		public static void RotateZ (ref Quaternion value, float angleInRadians, out Quaternion result)
 		{
 			angleInRadians *= 0.5f;
-			float num5 = (float)Math.Sin (angleInRadians);
-			float num4 = (float)Math.Cos (angleInRadians);
-			float num3 = num4 * value.W - num5 * value.K;
-			float num2 = num4 * value.I - num5 * value.J;
-			float num = num4 * value.J + num5 * value.I;
-			float num6 = num4 * value.K + num5 * value.W;
-			result.W = num3;
-			result.I = num2;
-			result.J = num;
-			result.K = num6;
+			float sin = (float)Math.Sin (angleInRadians);
+			float cos = (float)Math.Cos (angleInRadians);
+			float w = cos * value.W - sin * value.K;
+			float i = cos * value.I - sin * value.J;
+			float j = cos * value.J + sin * value.I;
+			float k = cos * value.K + sin * value.W;
+			result.W = w;
+			result.I = i;
+			result.J = j;
+			result.K = k;
 		}
 
 		#endregion
@@ -784,56 +784,56 @@ namespace FastMath
 		public void RotateAxisAngle (Vector3 axis, float angleInRadians)
 		{
 			angleInRadians *= 0.5f;
-			float num7 = (float)Math.Sin (angleInRadians);
-			float num6 = (float)Math.Cos (angleInRadians);
-			float num5 = num7 * axis.X;
-			float num4 = num7 * axis.Y;
-			float num3 = num7 * axis.Z;
-			float num2 = num6 * W - num5 * I - num4 * J - num3 * K;
-			float num = num6 * I + num5 * W + num4 * K - num3 * J;
-			float num10 = num6 * J - num5 * K + num4 * W + num3 * I;
-			float num9 = num6 * K + num5 * J - num4 * I + num3 * W;
-			W = num2;
-			I = num;
-			J = num10;
-			K = num9;
+			float sin = (float)Math.Sin (angleInRadians);
+			float cos = (float)Math.Cos (angleInRadians);
+			float x = sin * axis.X;
+			float y = sin * axis.Y;
+			float z = sin * axis.Z;
+			float w = cos * W - x * I - y * J - z * K;
+			float i = cos * I + x * W + y * K - z * J;
+			float j = cos * J - x * K + y * W + z * I;
+			float k = cos * K + x * J - y * I + z * W;
+			W = w;
+			I = i;
+			J = j;
+			K = k;
 		}
 
 		public static Quaternion RotateAxisAngle (Quaternion value, Vector3 axis, float angleInRadians)
 		{
 			angleInRadians *= 0.5f;
-			float num7 = (float)Math.Sin (angleInRadians);
-			float num6 = (float)Math.Cos (angleInRadians);
-			float num5 = num7 * axis.X;
-			float num4 = num7 * axis.Y;
-			float num3 = num7 * axis.Z;
-			float num2 = num6 * value.W - num5 * value.I - num4 * value.J - num3 * value.K;
-			float num = num6 * value.I + num5 * value.W + num4 * value.K - num3 * value.J;
-			float num10 = num6 * value.J - num5 * value.K + num4 * value.W + num3 * value.I;
-			float num9 = num6 * value.K + num5 * value.J - num4 * value.I + num3 * value.W;
-			value.W = num2;
-			value.I = num;
-			value.J = num10;
-			value.K = num9;
+			float sin = (float)Math.Sin (angleInRadians);
+			float cos = (float)Math.Cos (angleInRadians);
+			float x = sin * axis.X;
+			float y = sin * axis.Y;
+			float z = sin * axis.Z;
+			float w = cos * value.W - x * value.I - y * value.J - z * value.K;
+			float i = cos * value.I + x * value.W + y * value.K - z * value.J;
+			float j = cos * value.J - x * value.K + y * value.W + z * value.I;
+			float k = cos * value.K + x * value.J - y * value.I + z * value.W;
+			value.W = w;
+			value.I = i;
+			value.J = j;
+			value.K = k;
 			return value;
 		}
 
 		public static void RotateAxisAngle (ref Quaternion value, ref Vector3 axis, float angleInRadians, out Quaternion result)
 		{
 			angleInRadians *= 0.5f;
-			float num7 = (float)Math.Sin (angleInRadians);
-			float num6 = (float)Math.Cos (angleInRadians);
-			float num5 = num7 * axis.X;
-			float num4 = num7 * axis.Y;
-			float num3 = num7 * axis.Z;
-			float num2 = num6 * value.W - num5 * value.I - num4 * value.J - num3 * value.K;
-			float num = num6 * value.I + num5 * value.W + num4 * value.K - num3 * value.J;
-			float num10 = num6 * value.J - num5 * value.K + num4 * value.W + num3 * value.I;
-			float num9 = num6 * value.K + num5 * value.J - num4 * value.I + num3 * value.W;
-			result.W = num2;
-			result.I = num;
-			result.J = num10;
-			result.K = num9;
+			float sin = (float)Math.Sin (angleInRadians);
+			float cos = (float)Math.Cos (angleInRadians);
+			float x = sin * axis.X;
+			float y = sin * axis.Y;
+			float z = sin * axis.Z;
+			float w = cos * value.W - x * value.I - y * value.J - z * value.K;
+			float i = cos * value.I + x * value.W + y * value.K - z * value.J;
+			float j = cos * value.J - x * value.K + y * value.W + z * value.I;
+			float k = cos * value.K + x * value.J - y * value.I + z * value.W;
+			result.W = w;
+			result.I = i;
+			result.J = j;
+			result.K = k;
 		}
 
 		#endregion
@@ -841,88 +841,83 @@ namespace FastMath
 		#region RotateYawPitchRoll
 
 		/// <summary>
-		/// Left-multiplies this by the rotation that CreateFromYawPitchRoll builds. Here num holds
-		/// its W part, and num4, num3 and num2 hold its I, J and K parts.
+		/// Left-multiplies this by the rotation that CreateFromYawPitchRoll builds, held in rotationW,
+		/// rotationI, rotationJ and rotationK.
 		/// </summary>
 		public void RotateYawPitchRoll (float yawAngleInRadians, float pitchAngleInRadians, float rollAngleInRadians)
 		{
 			pitchAngleInRadians *= 0.5f;
-			float num10 = (float)Math.Sin (pitchAngleInRadians);
-			float num9 = (float)Math.Cos (pitchAngleInRadians);
+			float sinPitch = (float)Math.Sin (pitchAngleInRadians);
+			float cosPitch = (float)Math.Cos (pitchAngleInRadians);
 			yawAngleInRadians *= 0.5f;
-			float num8 = (float)Math.Sin (yawAngleInRadians);
-			float num7 = (float)Math.Cos (yawAngleInRadians);
+			float sinYaw = (float)Math.Sin (yawAngleInRadians);
+			float cosYaw = (float)Math.Cos (yawAngleInRadians);
 			rollAngleInRadians *= 0.5f;
-			float num6 = (float)Math.Sin (rollAngleInRadians);
-			float num5 = (float)Math.Cos (rollAngleInRadians);
-			float num4 = num10 * num7 * num5 + num9 * num8 * num6;
-			float num3 = num9 * num8 * num5 - num10 * num7 * num6;
-			float num2 = num9 * num7 * num6 - num10 * num8 * num5;
-			float num = num9 * num7 * num5 + num10 * num8 * num6;
-			float num15 = num * W - num4 * I - num3 * J - num2 * K;
-			float num14 = num * I + num4 * W + num3 * K - num2 * J;
-			float num13 = num * J - num4 * K + num3 * W + num2 * I;
-			float num12 = num * K + num4 * J - num3 * I + num2 * W;
-			W = num15;
-			I = num14;
-			J = num13;
-			K = num12;
+			float sinRoll = (float)Math.Sin (rollAngleInRadians);
+			float cosRoll = (float)Math.Cos (rollAngleInRadians);
+			float rotationI = sinPitch * cosYaw * cosRoll + cosPitch * sinYaw * sinRoll;
+			float rotationJ = cosPitch * sinYaw * cosRoll - sinPitch * cosYaw * sinRoll;
+			float rotationK = cosPitch * cosYaw * sinRoll - sinPitch * sinYaw * cosRoll;
+			float rotationW = cosPitch * cosYaw * cosRoll + sinPitch * sinYaw * sinRoll;
+			float w = rotationW * W - rotationI * I - rotationJ * J - rotationK * K;
+			float i = rotationW * I + rotationI * W + rotationJ * K - rotationK * J;
+			float j = rotationW * J - rotationI * K + rotationJ * W + rotationK * I;
+			float k = rotationW * K + rotationI * J - rotationJ * I + rotationK * W;
+			W = w;
+			I = i;
+			J = j;
+			K = k;
 		}
 
 		public static Quaternion RotateYawPitchRoll (Quaternion value, float yawAngleInRadians, float pitchAngleInRadians, float rollAngleInRadians)
 		{
 			pitchAngleInRadians *= 0.5f;
-			float num10 = (float)Math.Sin (pitchAngleInRadians);
-			float num9 = (float)Math.Cos (pitchAngleInRadians);
+			float sinPitch = (float)Math.Sin (pitchAngleInRadians);
+			float cosPitch = (float)Math.Cos (pitchAngleInRadians);
 			yawAngleInRadians *= 0.5f;
-			float num8 = (float)Math.Sin (yawAngleInRadians);
-			float num7 = (float)Math.Cos (yawAngleInRadians);
+			float sinYaw = (float)Math.Sin (yawAngleInRadians);
+			float cosYaw = (float)Math.Cos (yawAngleInRadians);
 			rollAngleInRadians *= 0.5f;
-			float num6 = (float)Math.Sin (rollAngleInRadians);
-			float num5 = (float)Math.Cos (rollAngleInRadians);
-			float num4 = num10 * num7 * num5 + num9 * num8 * num6;
-			float num3 = num9 * num8 * num5 - num10 * num7 * num6;
-			float num2 = num9 * num7 * num6 - num10 * num8 * num5;
-			float num = num9 * num7 * num5 + num10 * num8 * num6;
-			float num15 = num * value.W - num4 * value.I - num3 * value.J - num2 * value.K;
-			float num14 = num * value.I + num4 * value.W + num3 * value.K - num2 * value.J;
-			float num13 = num * value.J - num4 * value.K + num3 * value.W + num2 * value.I;
-			float num12 = num * value.K + num4 * value.J - num3 * value.I + num2 * value.W;
-			value.W = num15;
-			value.I = num14;
-			value.J = num13;
-			value.K = num12;
+			float sinRoll = (float)Math.Sin (rollAngleInRadians);
+			float cosRoll = (float)Math.Cos (rollAngleInRadians);
+			float rotationI = sinPitch * cosYaw * cosRoll + cosPitch * sinYaw * sinRoll;
+			float rotationJ = cosPitch * sinYaw * cosRoll - sinPitch * cosYaw * sinRoll;
+			float rotationK = cosPitch * cosYaw * sinRoll - sinPitch * sinYaw * cosRoll;
+			float rotationW = cosPitch * cosYaw * cosRoll + sinPitch * sinYaw * sinRoll;
+			float w = rotationW * value.W - rotationI * value.I - rotationJ * value.J - rotationK * value.K;
+			float i = rotationW * value.I + rotationI * value.W + rotationJ * value.K - rotationK * value.J;
+			float j = rotationW * value.J - rotationI * value.K + rotationJ * value.W + rotationK * value.I;
+			float k = rotationW * value.K + rotationI * value.J - rotationJ * value.I + rotationK * value.W;
+			value.W = w;
+			value.I = i;
+			value.J = j;
+			value.K = k;
 			return value;
 		}
 
-		/// <summary>
-		/// Gives the same result as the other two overloads, but the temporaries are shifted. Here
-		/// num4 holds W, and num3, num2 and num hold I, J and K. Keep this in mind when editing the
-		/// overloads side by side.
-		/// </summary>
 		public static void RotateYawPitchRoll (ref Quaternion value, float yawAngleInRadians, float pitchAngleInRadians, float rollAngleInRadians, out Quaternion result)
 		{
 			pitchAngleInRadians *= 0.5f;
-			float num10 = (float)Math.Sin (pitchAngleInRadians);
-			float num9 = (float)Math.Cos (pitchAngleInRadians);
+			float sinPitch = (float)Math.Sin (pitchAngleInRadians);
+			float cosPitch = (float)Math.Cos (pitchAngleInRadians);
 			yawAngleInRadians *= 0.5f;
-			float num8 = (float)Math.Sin (yawAngleInRadians);
-			float num7 = (float)Math.Cos (yawAngleInRadians);
+			float sinYaw = (float)Math.Sin (yawAngleInRadians);
+			float cosYaw = (float)Math.Cos (yawAngleInRadians);
 			rollAngleInRadians *= 0.5f;
-			float num6 = (float)Math.Sin (rollAngleInRadians);
-			float num5 = (float)Math.Cos (rollAngleInRadians);
-			float num4 = num9 * num7 * num5 + num10 * num8 * num6;
-			float num3 = num10 * num7 * num5 + num9 * num8 * num6;
-			float num2 = num9 * num8 * num5 - num10 * num7 * num6;
-			float num = num9 * num7 * num6 - num10 * num8 * num5;
-			float num15 = num4 * value.W - num3 * value.I - num2 * value.J - num * value.K;
-			float num14 = num4 * value.I + num3 * value.W + num2 * value.K - num * value.J;
-			float num13 = num4 * value.J - num3 * value.K + num2 * value.W + num * value.I;
-			float num12 = num4 * value.K + num3 * value.J - num2 * value.I + num * value.W;
-			result.W = num15;
-			result.I = num14;
-			result.J = num13;
-			result.K = num12;
+			float sinRoll = (float)Math.Sin (rollAngleInRadians);
+			float cosRoll = (float)Math.Cos (rollAngleInRadians);
+			float rotationW = cosPitch * cosYaw * cosRoll + sinPitch * sinYaw * sinRoll;
+			float rotationI = sinPitch * cosYaw * cosRoll + cosPitch * sinYaw * sinRoll;
+			float rotationJ = cosPitch * sinYaw * cosRoll - sinPitch * cosYaw * sinRoll;
+			float rotationK = cosPitch * cosYaw * sinRoll - sinPitch * sinYaw * cosRoll;
+			float w = rotationW * value.W - rotationI * value.I - rotationJ * value.J - rotationK * value.K;
+			float i = rotationW * value.I + rotationI * value.W + rotationJ * value.K - rotationK * value.J;
+			float j = rotationW * value.J - rotationI * value.K + rotationJ * value.W + rotationK * value.I;
+			float k = rotationW * value.K + rotationI * value.J - rotationJ * value.I + rotationK * value.W;
+			result.W = w;
+			result.I = i;
+			result.J = j;
+			result.K = k;
 		}
 
 		#endregion
@@ -937,25 +932,25 @@ namespace FastMath
 		public static Quaternion CreateFromAxisAngle (Vector3 axis, float angleInRadians)
 		{
 			angleInRadians *= 0.5f;
-			float num4 = (float)Math.Sin (angleInRadians);
-			float num = (float)Math.Cos (angleInRadians);
+			float sin = (float)Math.Sin (angleInRadians);
+			float cos = (float)Math.Cos (angleInRadians);
 			return new Quaternion {
-				W = num,
-				I = num4 * axis.X,
-				J = num4 * axis.Y,
-				K = num4 * axis.Z
+				W = cos,
+				I = sin * axis.X,
+				J = sin * axis.Y,
+				K = sin * axis.Z
 			};
 		}
 
 		public static void CreateFromAxisAngle (ref Vector3 axis, float angleInRadians, out Quaternion result)
 		{
 			angleInRadians *= 0.5f;
-			float num2 = (float)Math.Sin (angleInRadians);
-			float num = (float)Math.Cos (angleInRadians);
-			result.W = num;
-			result.I = num2 * axis.X;
-			result.J = num2 * axis.Y;
-			result.K = num2 * axis.Z;
+			float sin = (float)Math.Sin (angleInRadians);
+			float cos = (float)Math.Cos (angleInRadians);
+			result.W = cos;
+			result.I = sin * axis.X;
+			result.J = sin * axis.Y;
+			result.K = sin * axis.Z;
 		}
 
 		/// <summary>
@@ -968,40 +963,40 @@ namespace FastMath
 		public static Quaternion CreateFromYawPitchRoll (float yawAngleInRadians, float pitchAngleInRadians, float rollAngleInRadians)
 		{
 			pitchAngleInRadians *= 0.5f;
-			float num10 = (float)Math.Sin (pitchAngleInRadians);
-			float num9 = (float)Math.Cos (pitchAngleInRadians);
+			float sinPitch = (float)Math.Sin (pitchAngleInRadians);
+			float cosPitch = (float)Math.Cos (pitchAngleInRadians);
 			yawAngleInRadians *= 0.5f;
-			float num8 = (float)Math.Sin (yawAngleInRadians);
-			float num7 = (float)Math.Cos (yawAngleInRadians);
+			float sinYaw = (float)Math.Sin (yawAngleInRadians);
+			float cosYaw = (float)Math.Cos (yawAngleInRadians);
 			rollAngleInRadians *= 0.5f;
-			float num6 = (float)Math.Sin (rollAngleInRadians);
-			float num5 = (float)Math.Cos (rollAngleInRadians);
+			float sinRoll = (float)Math.Sin (rollAngleInRadians);
+			float cosRoll = (float)Math.Cos (rollAngleInRadians);
 			// Each part mixes the half-angle sines and cosines of all three angles. Example: yaw π
 			// with zero pitch and roll gives J ≈ 1. W comes out tiny rather than exactly 0,
 			// because the float cosine of π/2 is not exactly zero.
 			return new Quaternion {
-				W = num9 * num7 * num5 + num10 * num8 * num6,
-				I = num10 * num7 * num5 + num9 * num8 * num6,
-				J = num9 * num8 * num5 - num10 * num7 * num6,
-				K = num9 * num7 * num6 - num10 * num8 * num5
+				W = cosPitch * cosYaw * cosRoll + sinPitch * sinYaw * sinRoll,
+				I = sinPitch * cosYaw * cosRoll + cosPitch * sinYaw * sinRoll,
+				J = cosPitch * sinYaw * cosRoll - sinPitch * cosYaw * sinRoll,
+				K = cosPitch * cosYaw * sinRoll - sinPitch * sinYaw * cosRoll
 			};
 		}
 
 		public static void CreateFromYawPitchRoll (float yawAngleInRadians, float pitchAngleInRadians, float rollAngleInRadians, out Quaternion result)
 		{
 			pitchAngleInRadians *= 0.5f;
-			float num10 = (float)Math.Sin (pitchAngleInRadians);
-			float num9 = (float)Math.Cos (pitchAngleInRadians);
+			float sinPitch = (float)Math.Sin (pitchAngleInRadians);
+			float cosPitch = (float)Math.Cos (pitchAngleInRadians);
 			yawAngleInRadians *= 0.5f;
-			float num8 = (float)Math.Sin (yawAngleInRadians);
-			float num7 = (float)Math.Cos (yawAngleInRadians);
+			float sinYaw = (float)Math.Sin (yawAngleInRadians);
+			float cosYaw = (float)Math.Cos (yawAngleInRadians);
 			rollAngleInRadians *= 0.5f;
-			float num6 = (float)Math.Sin (rollAngleInRadians);
-			float num5 = (float)Math.Cos (rollAngleInRadians);
-			result.W = num9 * num7 * num5 + num10 * num8 * num6;
-			result.I = num10 * num7 * num5 + num9 * num8 * num6;
-			result.J = num9 * num8 * num5 - num10 * num7 * num6;
-			result.K = num9 * num7 * num6 - num10 * num8 * num5;
+			float sinRoll = (float)Math.Sin (rollAngleInRadians);
+			float cosRoll = (float)Math.Cos (rollAngleInRadians);
+			result.W = cosPitch * cosYaw * cosRoll + sinPitch * sinYaw * sinRoll;
+			result.I = sinPitch * cosYaw * cosRoll + cosPitch * sinYaw * sinRoll;
+			result.J = cosPitch * sinYaw * cosRoll - sinPitch * cosYaw * sinRoll;
+			result.K = cosPitch * cosYaw * sinRoll - sinPitch * sinYaw * cosRoll;
 		}
 
 		#endregion
@@ -1016,41 +1011,41 @@ namespace FastMath
 		/// </summary>
 		public static Quaternion CreateFromRotationMatrix (Matrix matrix)
 		{
-			float num8, num4, num3, num2, num;
+			float fourWSquared, inverseFourW, fourISquared, inverseFourI, fourJSquared;
 			Quaternion result;
 			// With a positive trace, 4W² = 1 + trace > 1, so W is at least 0.5 in size. Example
-			// with the identity matrix: num8 = 4 and num4 = 0.5 / 2 = 0.25, so W = 1 and the other
-			// parts are 0.
+			// with the identity matrix: fourWSquared = 4 and inverseFourW = 0.5 / 2 = 0.25, so
+			// W = 1 and the other parts are 0.
 			if ((matrix.M11 + matrix.M22 + matrix.M33) > 0f) {
-				num8 = 1f + matrix.M11 + matrix.M22 + matrix.M33;
-				num4 = 0.5f / (float)Math.Sqrt (num8);
-				result.W = num4 * num8;
+				fourWSquared = 1f + matrix.M11 + matrix.M22 + matrix.M33;
+				inverseFourW = 0.5f / (float)Math.Sqrt (fourWSquared);
+				result.W = inverseFourW * fourWSquared;
 				// The vector parts come from differences such as M23 - M32. A transposed matrix
 				// gives the conjugate, which is the opposite rotation.
-				result.I = (matrix.M23 - matrix.M32) * num4;
-				result.J = (matrix.M31 - matrix.M13) * num4;
-				result.K = (matrix.M12 - matrix.M21) * num4;
+				result.I = (matrix.M23 - matrix.M32) * inverseFourW;
+				result.J = (matrix.M31 - matrix.M13) * inverseFourW;
+				result.K = (matrix.M12 - matrix.M21) * inverseFourW;
 			} else if ((matrix.M11 > matrix.M22) && (matrix.M11 > matrix.M33)) {
-				num3 = 1f + matrix.M11 - matrix.M22 - matrix.M33;
-				num2 = 0.5f / (float)Math.Sqrt (num3);
-				result.W = (matrix.M23 - matrix.M32) * num2;
-				result.I = num2 * num3;
-				result.J = (matrix.M12 + matrix.M21) * num2;
-				result.K = (matrix.M31 + matrix.M13) * num2;
+				fourISquared = 1f + matrix.M11 - matrix.M22 - matrix.M33;
+				inverseFourI = 0.5f / (float)Math.Sqrt (fourISquared);
+				result.W = (matrix.M23 - matrix.M32) * inverseFourI;
+				result.I = inverseFourI * fourISquared;
+				result.J = (matrix.M12 + matrix.M21) * inverseFourI;
+				result.K = (matrix.M31 + matrix.M13) * inverseFourI;
 			} else if (matrix.M22 > matrix.M33) {
-				num = 1f - matrix.M11 + matrix.M22 - matrix.M33;
-				float num7 = 0.5f / (float)Math.Sqrt (num);
-				result.W = (matrix.M31 - matrix.M13) * num7;
-				result.I = (matrix.M12 + matrix.M21) * num7;
-				result.J = num7 * num;
-				result.K = (matrix.M23 + matrix.M32) * num7;
+				fourJSquared = 1f - matrix.M11 + matrix.M22 - matrix.M33;
+				float inverseFourJ = 0.5f / (float)Math.Sqrt (fourJSquared);
+				result.W = (matrix.M31 - matrix.M13) * inverseFourJ;
+				result.I = (matrix.M12 + matrix.M21) * inverseFourJ;
+				result.J = inverseFourJ * fourJSquared;
+				result.K = (matrix.M23 + matrix.M32) * inverseFourJ;
 			} else {
-				float num6 = 1f - matrix.M11 - matrix.M22 + matrix.M33;
-				float num5 = 0.5f / (float)Math.Sqrt (num6);
-				result.W = (matrix.M12 - matrix.M21) * num5;
-				result.I = (matrix.M31 + matrix.M13) * num5;
-				result.J = (matrix.M23 + matrix.M32) * num5;
-				result.K = num5 * num6;
+				float fourKSquared = 1f - matrix.M11 - matrix.M22 + matrix.M33;
+				float inverseFourK = 0.5f / (float)Math.Sqrt (fourKSquared);
+				result.W = (matrix.M12 - matrix.M21) * inverseFourK;
+				result.I = (matrix.M31 + matrix.M13) * inverseFourK;
+				result.J = (matrix.M23 + matrix.M32) * inverseFourK;
+				result.K = inverseFourK * fourKSquared;
 			}
 			return result;
 		}
@@ -1061,35 +1056,35 @@ namespace FastMath
 		/// </summary>
 		public static void CreateFromRotationMatrix (ref Matrix matrix, out Quaternion result)
 		{
-			float num8, num4, num3, num2;
+			float fourWSquared, inverseFourW, fourISquared, inverseFourI;
 			if ((matrix.M11 + matrix.M22 + matrix.M33) > 0f) {
-				num8 = 1f + matrix.M11 + matrix.M22 + matrix.M33;
-				num4 = 0.5f / (float)Math.Sqrt (num8);
-				result.W = num4 * num8;
-				result.I = (matrix.M23 - matrix.M32) * num4;
-				result.J = (matrix.M31 - matrix.M13) * num4;
-				result.K = (matrix.M12 - matrix.M21) * num4;
+				fourWSquared = 1f + matrix.M11 + matrix.M22 + matrix.M33;
+				inverseFourW = 0.5f / (float)Math.Sqrt (fourWSquared);
+				result.W = inverseFourW * fourWSquared;
+				result.I = (matrix.M23 - matrix.M32) * inverseFourW;
+				result.J = (matrix.M31 - matrix.M13) * inverseFourW;
+				result.K = (matrix.M12 - matrix.M21) * inverseFourW;
 			} else if ((matrix.M11 > matrix.M22) && (matrix.M11 > matrix.M33)) {
-				num3 = 1f + matrix.M11 - matrix.M22 - matrix.M33;
-				num2 = 0.5f / (float)Math.Sqrt (num3);
-				result.W = (matrix.M23 - matrix.M32) * num2;
-				result.I = num2 * num3;
-				result.J = (matrix.M12 + matrix.M21) * num2;
-				result.K = (matrix.M31 + matrix.M13) * num2;
+				fourISquared = 1f + matrix.M11 - matrix.M22 - matrix.M33;
+				inverseFourI = 0.5f / (float)Math.Sqrt (fourISquared);
+				result.W = (matrix.M23 - matrix.M32) * inverseFourI;
+				result.I = inverseFourI * fourISquared;
+				result.J = (matrix.M12 + matrix.M21) * inverseFourI;
+				result.K = (matrix.M31 + matrix.M13) * inverseFourI;
 			} else if (matrix.M22 > matrix.M33) {
-				float num = 1f - matrix.M11 + matrix.M22 - matrix.M33;
-				float num7 = 0.5f / (float)Math.Sqrt (num);
-				result.W = (matrix.M31 - matrix.M13) * num7;
-				result.I = (matrix.M12 + matrix.M21) * num7;
-				result.J = num7 * num;
-				result.K = (matrix.M23 + matrix.M32) * num7;
+				float fourJSquared = 1f - matrix.M11 + matrix.M22 - matrix.M33;
+				float inverseFourJ = 0.5f / (float)Math.Sqrt (fourJSquared);
+				result.W = (matrix.M31 - matrix.M13) * inverseFourJ;
+				result.I = (matrix.M12 + matrix.M21) * inverseFourJ;
+				result.J = inverseFourJ * fourJSquared;
+				result.K = (matrix.M23 + matrix.M32) * inverseFourJ;
 			} else {
-				float num6 = 1f - matrix.M11 - matrix.M22 + matrix.M33;
-				float num5 = 0.5f / (float)Math.Sqrt (num6);
-				result.W = (matrix.M12 - matrix.M21) * num5;
-				result.I = (matrix.M31 + matrix.M13) * num5;
-				result.J = (matrix.M23 + matrix.M32) * num5;
-				result.K = num5 * num6;
+				float fourKSquared = 1f - matrix.M11 - matrix.M22 + matrix.M33;
+				float inverseFourK = 0.5f / (float)Math.Sqrt (fourKSquared);
+				result.W = (matrix.M12 - matrix.M21) * inverseFourK;
+				result.I = (matrix.M31 + matrix.M13) * inverseFourK;
+				result.J = (matrix.M23 + matrix.M32) * inverseFourK;
+				result.K = inverseFourK * fourKSquared;
 			}
 		}
 

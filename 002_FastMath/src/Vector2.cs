@@ -114,9 +114,9 @@ namespace FastMath
 		/// </summary>
 		public void Normalize()
 		{
-			var vector = 1f / Length;
-			X *= vector;
-			Y *= vector;
+			var factor = 1f / Length;
+			X *= factor;
+			Y *= factor;
 		}
 
 		/// <summary>
@@ -125,17 +125,17 @@ namespace FastMath
 		/// </summary>
 		public static Vector2 Normalize(Vector2 value)
 		{
-			var vector = 1f / value.Length;
-			value.X *= vector;
-			value.Y *= vector;
+			var factor = 1f / value.Length;
+			value.X *= factor;
+			value.Y *= factor;
 			return value;
 		}
 
 		public static void Normalize(ref Vector2 value, out Vector2 result)
 		{
-			var vector = 1f / value.Length;
-			result.X = value.X * vector;
-			result.Y = value.Y * vector;
+			var factor = 1f / value.Length;
+			result.X = value.X * factor;
+			result.Y = value.Y * factor;
 		}
 
 		public void Negate()
@@ -713,32 +713,33 @@ namespace FastMath
 		}
 
 		/// <summary>
-		/// Cubic Hermite weights: num3 and num4 carry the result from value1 to value2, and num5
-		/// and num6 scale the tangents. At amount 0 the result is value1, and at 1 it is value2.
+		/// Cubic Hermite weights: value1Weight and value2Weight carry the result from value1 to
+		/// value2, and tangent1Weight and tangent2Weight scale the tangents. At amount 0 the result
+		/// is value1, and at 1 it is value2.
 		/// </summary>
 		public static Vector2 Hermite(Vector2 value1, Vector2 tangent1, Vector2 value2, Vector2 tangent2, float amount)
 		{
-			var num1 = amount * amount;
-			var num2 = amount * num1;
-			var num3 = 2f * num2 - 3f * num1 + 1f;
-			var num4 = 3f * num1 - 2f * num2;
-			var num5 = num2 - 2f * num1 + amount;
-			var num6 = num2 - num1;
-			value1.X = value1.X * num3 + value2.X * num4 + tangent1.X * num5 + tangent2.X * num6;
-			value1.Y = value1.Y * num3 + value2.Y * num4 + tangent1.Y * num5 + tangent2.Y * num6;
+			var amountSquared = amount * amount;
+			var amountCubed = amount * amountSquared;
+			var value1Weight = 2f * amountCubed - 3f * amountSquared + 1f;
+			var value2Weight = 3f * amountSquared - 2f * amountCubed;
+			var tangent1Weight = amountCubed - 2f * amountSquared + amount;
+			var tangent2Weight = amountCubed - amountSquared;
+			value1.X = value1.X * value1Weight + value2.X * value2Weight + tangent1.X * tangent1Weight + tangent2.X * tangent2Weight;
+			value1.Y = value1.Y * value1Weight + value2.Y * value2Weight + tangent1.Y * tangent1Weight + tangent2.Y * tangent2Weight;
 			return value1;
 		}
 
 		public static void Hermite(ref Vector2 value1, ref Vector2 tangent1, ref Vector2 value2, ref Vector2 tangent2, float amount, out Vector2 result)
 		{
-			var num1 = amount * amount;
-			var num2 = amount * num1;
-			var num3 = 2f * num2 - 3f * num1 + 1f;
-			var num4 = -2f * num2 + 3f * num1;
-			var num5 = num2 - 2f * num1 + amount;
-			var num6 = num2 - num1;
-			result.X = value1.X * num3 + value2.X * num4 + tangent1.X * num5 + tangent2.X * num6;
-			result.Y = value1.Y * num3 + value2.Y * num4 + tangent1.Y * num5 + tangent2.Y * num6;
+			var amountSquared = amount * amount;
+			var amountCubed = amount * amountSquared;
+			var value1Weight = 2f * amountCubed - 3f * amountSquared + 1f;
+			var value2Weight = -2f * amountCubed + 3f * amountSquared;
+			var tangent1Weight = amountCubed - 2f * amountSquared + amount;
+			var tangent2Weight = amountCubed - amountSquared;
+			result.X = value1.X * value1Weight + value2.X * value2Weight + tangent1.X * tangent1Weight + tangent2.X * tangent2Weight;
+			result.Y = value1.Y * value1Weight + value2.Y * value2Weight + tangent1.Y * tangent1Weight + tangent2.Y * tangent2Weight;
 		}
 
 		/// <summary>
