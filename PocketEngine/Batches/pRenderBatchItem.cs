@@ -38,9 +38,6 @@ namespace PocketEngine.Batches
         /// </summary>
         public override bool Execute()
         {
-            // Take the effect.
-            pEffect fx = Effect;
-
             // Enables transparency/
             Gl.glEnable(Gl.GL_BLEND);
 
@@ -79,7 +76,7 @@ namespace PocketEngine.Batches
                     Info.Material.ShadowMapping = false;
 
                 // Bind Effect and Light(s).
-                fx.Bind(Info.Material);
+                Effect.Bind(Info.Material);
 
                 // Bind Shadowmap to texture unit 3.
                 if (Info.Material.ShadowMapping)
@@ -113,7 +110,7 @@ namespace PocketEngine.Batches
                     Item.Images[0].Speculars.Unbind(2);
 
                 // Unbind Light(s) and Effect.
-                fx.Unbind(Info.Material);
+                Effect.Unbind(Info.Material);
 
                 // Use additive blend for every time this is done.
                 Gl.glBlendFunc(Gl.GL_ONE, Gl.GL_ONE);

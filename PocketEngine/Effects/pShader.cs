@@ -52,8 +52,8 @@ namespace PocketEngine.Effects
             if (success == 0)
             {
                 System.Text.StringBuilder message = new StringBuilder(len);
-                int lne;
-                Tao.OpenGl.Gl.glGetShaderInfoLog(mShaderHandle, 1024 * 100, out lne, message);
+                int logLength;
+                Tao.OpenGl.Gl.glGetShaderInfoLog(mShaderHandle, len, out logLength, message);
                 pEngine.Err("Shader Error. Path:" + Path +"\n" +message.ToString(),"pShader.CompileShader");
             }
             else

@@ -509,8 +509,8 @@ namespace PocketEngine.Engine
                 float relX = point.X - origin.X;
                 float relY = point.Y - origin.Y;
 
-                float resX = (float)(((relX * (float)System.Math.Cos(radAngle)) + (relY * -(float)System.Math.Sin(radAngle))) * scale);
-                float resY = (float)(((relX * (float)System.Math.Sin(radAngle)) + (relY * (float)System.Math.Cos(radAngle))) * scale);
+                float resX = ((relX * (float)System.Math.Cos(radAngle)) + (relY * -(float)System.Math.Sin(radAngle))) * scale;
+                float resY = ((relX * (float)System.Math.Sin(radAngle)) + (relY * (float)System.Math.Cos(radAngle))) * scale;
 
                 return new pVec2(origin.X + resX, origin.Y + resY);
             }
@@ -794,12 +794,12 @@ namespace PocketEngine.Engine
                 // coordinates read its size. It stays set even when opening fails.
                 Info = parameters;
 
-                if (Glfw.glfwOpenWindow(parameters.Width, parameters.Height, 8, 8, 8, 8, 16, 0, parameters.Windowed ? 0x00010001 : 0x00010002) == 0)
+                if (Glfw.glfwOpenWindow(parameters.Width, parameters.Height, 8, 8, 8, 8, 16, 0, parameters.Windowed ? Glfw.GLFW_WINDOW : Glfw.GLFW_FULLSCREEN) == 0)
                     return false;
 
                 // The window must exist first, because the later GL setup and the effects need a
                 // current context.
-                Glfw.glfwEnable(0x00030002);
+                Glfw.glfwEnable(Glfw.GLFW_STICKY_KEYS);
 
                 // ScreenParameters leaves VSync false by default, so vsync is switched off unless
                 // it is requested.
@@ -893,7 +893,6 @@ namespace PocketEngine.Engine
             {
                 Gl.glClearColor(0.0f, 0.7f, 0.7f, 1.0f);					// Turquoise Blue Background
                 Gl.glViewport(0, 0, Screen.Info.Width, Screen.Info.Height);			// Reset The Current Viewport
-                Gl.glDisable(Gl.GL_SCISSOR_TEST);
 
                 Gl.glMatrixMode(Gl.GL_PROJECTION);							// Select The Projection Matrix
                 Gl.glLoadIdentity();										// Reset The Projection Matrix

@@ -206,10 +206,7 @@ namespace PocketEngine.Images
         public unsafe MemoryStream ToStream()
         {
             byte[] buffer = new byte[Width * Height * BytesPerPixel];
-            System.IntPtr p = Data;
-            void* ptr;
-            ptr = p.ToPointer();
-            byte* pByte = (byte*)ptr;
+            byte* pByte = (byte*)Data.ToPointer();
             int offset = 0;
             for (int i = 0; i < Width; i++)
             {

@@ -107,16 +107,16 @@ namespace PocketEngine.Zips
         {
             // Must match the directory Add uses for strings.
             string path = "Text/";
-            Stream temp = _Get(id, path);
+            Stream stream = _Get(id, path);
 
             // Each byte becomes one char, so only text whose characters each fit in one byte comes
             // back unchanged.
-            char[] array = new char[temp.Length];
-            for (int i = 0; i < array.Length;i++)
+            char[] chars = new char[stream.Length];
+            for (int i = 0; i < chars.Length;i++)
             {
-                array[i] = (char)temp.ReadByte();
+                chars[i] = (char)stream.ReadByte();
             }
-            return new String(array);
+            return new String(chars);
         }
 
         /// <summary>
@@ -187,62 +187,58 @@ namespace PocketEngine.Zips
         /// <param name="comment">The image's comment.</param>
         public void Add(string id, pImage img, string comment)
         {
-            // Zip stays open, so more entries can follow before Save.
-            Ionic.Zip.ZipFile z = this.Zip;
+            // What will be put inside of the text.
+            string content = string.Empty;
+
+            // Setup a string builder.
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+
+            // Diffuse Information.
+            sb.AppendLine("Path(" + img.Path + ")");
+            sb.AppendLine("Width(" + img.Width + ")");
+            sb.AppendLine("Height(" + img.Height + ")");
+            sb.AppendLine("BytesPerPixel(" + img.BytesPerPixel + ")");
+
+            // Normal Information.
+            if (img.Normals != null)
             {
-                // What will be put inside of the text.
-                string content = string.Empty;
-
-                // Setup a string builder.
-                System.Text.StringBuilder sb = new System.Text.StringBuilder();
-
-                // Diffuse Information.
-                sb.AppendLine("Path(" + img.Path + ")");
-                sb.AppendLine("Width(" + img.Width + ")");
-                sb.AppendLine("Height(" + img.Height + ")");
-                sb.AppendLine("BytesPerPixel(" + img.BytesPerPixel + ")");
-
-                // Normal Information.
-                if (img.Normals != null)
-                {
-                    sb.AppendLine("true");
-                    sb.AppendLine("Path(" + img.Normals.Path + ")");
-                    sb.AppendLine("Width(" + img.Normals.Width + ")");
-                    sb.AppendLine("Height(" + img.Normals.Height + ")");
-                    sb.AppendLine("BytesPerPixel(" + img.Normals.BytesPerPixel + ")");
-                }
-                else
-                    sb.AppendLine("false");
-
-                // Specular Information.
-                if (img.Speculars != null)
-                {
-                    sb.AppendLine("true");
-                    sb.AppendLine("Path(" + img.Speculars.Path + ")");
-                    sb.AppendLine("Width(" + img.Speculars.Width + ")");
-                    sb.AppendLine("Height(" + img.Speculars.Height + ")");
-                    sb.AppendLine("BytesPerPixel(" + img.Speculars.BytesPerPixel + ")");
-                }
-                else
-                    sb.AppendLine("false");
-
-                content = sb.ToString();
-
-
-                //  Add text to Zip.
-                z.AddEntry("Images/" + id, content, TextEncoding);
-
-                // Add diffuse image.
-                z.AddEntry("Images/Diffuse/" + img.Path, img.ToStream());
-
-                // Add the normal image.
-                if (img.Normals != null)
-                    z.AddEntry("Images/Normal/" + img.Normals.Path, img.Normals.ToStream());
-
-                // Add the specular image.
-                if (img.Speculars != null)
-                    z.AddEntry("Images/Specular/" + img.Speculars.Path, img.Speculars.ToStream());
+                sb.AppendLine("true");
+                sb.AppendLine("Path(" + img.Normals.Path + ")");
+                sb.AppendLine("Width(" + img.Normals.Width + ")");
+                sb.AppendLine("Height(" + img.Normals.Height + ")");
+                sb.AppendLine("BytesPerPixel(" + img.Normals.BytesPerPixel + ")");
             }
+            else
+                sb.AppendLine("false");
+
+            // Specular Information.
+            if (img.Speculars != null)
+            {
+                sb.AppendLine("true");
+                sb.AppendLine("Path(" + img.Speculars.Path + ")");
+                sb.AppendLine("Width(" + img.Speculars.Width + ")");
+                sb.AppendLine("Height(" + img.Speculars.Height + ")");
+                sb.AppendLine("BytesPerPixel(" + img.Speculars.BytesPerPixel + ")");
+            }
+            else
+                sb.AppendLine("false");
+
+            content = sb.ToString();
+
+
+            //  Add text to Zip.
+            Zip.AddEntry("Images/" + id, content, TextEncoding);
+
+            // Add diffuse image.
+            Zip.AddEntry("Images/Diffuse/" + img.Path, img.ToStream());
+
+            // Add the normal image.
+            if (img.Normals != null)
+                Zip.AddEntry("Images/Normal/" + img.Normals.Path, img.Normals.ToStream());
+
+            // Add the specular image.
+            if (img.Speculars != null)
+                Zip.AddEntry("Images/Specular/" + img.Speculars.Path, img.Speculars.ToStream());
         }
     }
 

@@ -10,11 +10,14 @@ namespace Tao.Glfw
     {
         private const string Lib = "libglfw.so.3";
 
-        // GLFW 2's glfwEnable(GLFW_STICKY_KEYS) is GLFW 3's input mode of the same name.
-        private const int GLFW2_STICKY_KEYS = 0x00030002;
-        private const int GLFW_STICKY_KEYS = 0x00033002;
+        // GLFW 2's window modes and glfwEnable(GLFW_STICKY_KEYS), the values the project passes.
+        public const int GLFW_WINDOW = 0x00010001;
+        public const int GLFW_FULLSCREEN = 0x00010002;
+        public const int GLFW_STICKY_KEYS = 0x00030002;
+
+        // GLFW 3's input mode of the same name, and its first window hint.
+        private const int GLFW3_STICKY_KEYS = 0x00033002;
         private const int GLFW_RED_BITS = 0x00021001;
-        private const int GLFW2_FULLSCREEN = 0x00010002;
 
         private static IntPtr mWindow = IntPtr.Zero;
 
@@ -68,7 +71,7 @@ namespace Tao.Glfw
             for (int i = 0; i < bits.Length; i++)
                 glfwWindowHint(GLFW_RED_BITS + i, bits[i]);
 
-            IntPtr monitor = mode == GLFW2_FULLSCREEN ? glfwGetPrimaryMonitor() : IntPtr.Zero;
+            IntPtr monitor = mode == GLFW_FULLSCREEN ? glfwGetPrimaryMonitor() : IntPtr.Zero;
             mWindow = glfwCreateWindow(width, height, "Pocket Engine", monitor, IntPtr.Zero);
             if (mWindow == IntPtr.Zero)
                 return 0;
@@ -78,8 +81,8 @@ namespace Tao.Glfw
 
         public static void glfwEnable(int token)
         {
-            if (token == GLFW2_STICKY_KEYS)
-                glfwSetInputMode(mWindow, GLFW_STICKY_KEYS, 1);
+            if (token == GLFW_STICKY_KEYS)
+                glfwSetInputMode(mWindow, GLFW3_STICKY_KEYS, 1);
         }
 
         /// <summary>
