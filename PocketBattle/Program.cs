@@ -36,22 +36,22 @@ namespace PocketBattle
 
 
 
-            pImage woodimg = new pImage("Content/2D/Tiles/Metal/Metal5.jpg");
-            pImage grassimg = new pImage("Content/2D/Tiles/Metal/Metal3.jpg");
+            pImage floorimg = new pImage("Content/2D/Tiles/Metal/Metal5.jpg");
+            pImage wallimg = new pImage("Content/2D/Tiles/Metal/Metal3.jpg");
 
-            pTile grass = new pTile(new pAnimImage(grassimg));
-            grass.CastShadow = true;
-            grass.TakeShadow = false;
-            grass.Blocker = true;
+            pTile wall = new pTile(new pAnimImage(wallimg));
+            wall.CastShadow = true;
+            wall.TakeShadow = false;
+            wall.Blocker = true;
 
             pMap map = new pMap(32, 32, 3, 64, 50);
-            map.Fill(new pTile(new pAnimImage(woodimg)), 0);
-            map.Rect(grass, 4, 4, 2, 6, 0);
-            map.Rect(grass, 8, 6, 1, 4, 0);
-            map.Rect(grass, 0, 7, 8, 1, 0);
-            // This puts a metal tile back into the grass row laid above, leaving a one-tile gap in
+            map.Fill(new pTile(new pAnimImage(floorimg)), 0);
+            map.Rect(wall, 4, 4, 2, 6, 0);
+            map.Rect(wall, 8, 6, 1, 4, 0);
+            map.Rect(wall, 0, 7, 8, 1, 0);
+            // This puts a metal tile back into the wall row laid above, leaving a one-tile gap in
             // that wall.
-            map.Tiles[2, 7, 0] = new pTile(new pAnimImage(woodimg));
+            map.Tiles[2, 7, 0] = new pTile(new pAnimImage(floorimg));
 
             pRenderer renderer = new pRenderer();
 
@@ -83,7 +83,7 @@ namespace PocketBattle
             pRenderTarget lightBuffer = new pRenderTarget();
             pImage st = new pImage(pEngine.Screen.Info.Width, pEngine.Screen.Info.Height, pImageFormat.Rgba);
 
-            // Physics is set up after every tile edit, so the blocking grass tiles are present
+            // Physics is set up after every tile edit, so the blocking wall tiles are present
             // when it starts.
             map.InitPhysics();
 
@@ -118,8 +118,6 @@ namespace PocketBattle
             while (true)
             {
 
-            float x = pEngine.Input.GetMousePos().X;
-            float y = pEngine.Input.GetMousePos().Y;
             pEngine.Screen.ClearScreen();
 
             pGuiManager.Update();

@@ -14,22 +14,22 @@ namespace Tests
 		/// <summary>
 		/// PocketBattle's map and lights, as its Main lays them, with the mouse light at (100, 100).
 		/// </summary>
-		internal static pMap BattleMap(out pLight light, out pLight l2, out pImage woodimg)
+		internal static pMap BattleMap(out pLight light, out pLight l2, out pImage floorimg)
 		{
-			woodimg = new pImage("Content/2D/Tiles/Metal/Metal5.jpg");
-			pImage grassimg = new pImage("Content/2D/Tiles/Metal/Metal3.jpg");
+			floorimg = new pImage("Content/2D/Tiles/Metal/Metal5.jpg");
+			pImage wallimg = new pImage("Content/2D/Tiles/Metal/Metal3.jpg");
 
-			pTile grass = new pTile(new pAnimImage(grassimg));
-			grass.CastShadow = true;
-			grass.TakeShadow = false;
-			grass.Blocker = true;
+			pTile wall = new pTile(new pAnimImage(wallimg));
+			wall.CastShadow = true;
+			wall.TakeShadow = false;
+			wall.Blocker = true;
 
 			pMap map = new pMap(32, 32, 3, 64, 50);
-			map.Fill(new pTile(new pAnimImage(woodimg)), 0);
-			map.Rect(grass, 4, 4, 2, 6, 0);
-			map.Rect(grass, 8, 6, 1, 4, 0);
-			map.Rect(grass, 0, 7, 8, 1, 0);
-			map.Tiles[2, 7, 0] = new pTile(new pAnimImage(woodimg));
+			map.Fill(new pTile(new pAnimImage(floorimg)), 0);
+			map.Rect(wall, 4, 4, 2, 6, 0);
+			map.Rect(wall, 8, 6, 1, 4, 0);
+			map.Rect(wall, 0, 7, 8, 1, 0);
+			map.Tiles[2, 7, 0] = new pTile(new pAnimImage(floorimg));
 
 			light = new pLight();
 			light.LightRange = 1000.0f;
@@ -76,8 +76,8 @@ namespace Tests
 			GlThread.Run(() =>
 			{
 				pLight light, l2;
-				pImage woodimg;
-				pMap map = BattleMap(out light, out l2, out woodimg);
+				pImage floorimg;
+				pMap map = BattleMap(out light, out l2, out floorimg);
 				pRenderer renderer = new pRenderer();
 				pCam c1 = new pCam();
 
@@ -100,7 +100,7 @@ namespace Tests
 				l2.LightRange = 40;
 				byte[] far = Frame(renderer, map, c1, 300, 60);
 				byte[] floor = new byte[3];
-				woodimg.ToStream().Read(floor, 0, 3);
+				floorimg.ToStream().Read(floor, 0, 3);
 				for (int c = 0; c < 3; c++)
 					Assert.InRange(far[c], 2 * 0.1 * floor[c] - 3, 2 * 0.1 * floor[c] + 3);
 			});
@@ -112,8 +112,8 @@ namespace Tests
 			GlThread.Run(() =>
 			{
 				pLight light, l2;
-				pImage woodimg;
-				pMap map = BattleMap(out light, out l2, out woodimg);
+				pImage floorimg;
+				pMap map = BattleMap(out light, out l2, out floorimg);
 				pRenderer renderer = new pRenderer();
 				pCam c1 = new pCam();
 
